@@ -92,20 +92,20 @@ public class GameTests
 	[Fact]
 	public void ShowroomShowsTheSelectedCarAndEscapeQuits()
 	{
+		// Car 2 is locked, so the padlock shows with it.
+		void shows(bool car2)
+		{
+			Assert.Equal(car2 ? 1 : 0, PlayerPrefs.GetInt("CarSelect"));
+			Assert.Equal(!car2, find("car1").renderer.enabled);
+			Assert.Equal(car2, find("car2").renderer.enabled);
+			Assert.Equal(car2, find("padlock") != null);
+			Assert.Equal(!car2, find("car1WheelA") != null);
+			Assert.Equal(car2, find("car2WheelD") != null);
+		}
 		play("wait 5", "click Car2Button");
-		Assert.Equal(1, PlayerPrefs.GetInt("CarSelect"));
-		Assert.False(find("car1").renderer.enabled);
-		Assert.True(find("car2").renderer.enabled);
-		Assert.NotNull(find("padlock"));
-		Assert.Null(find("car1WheelA"));
-		Assert.NotNull(find("car2WheelD"));
+		shows(true);
 		play("click Car1Button");
-		Assert.Equal(0, PlayerPrefs.GetInt("CarSelect"));
-		Assert.True(find("car1").renderer.enabled);
-		Assert.False(find("car2").renderer.enabled);
-		Assert.Null(find("padlock"));
-		Assert.NotNull(find("car1WheelA"));
-		Assert.Null(find("car2WheelD"));
+		shows(false);
 		Assert.False(Application.hasQuit);
 		play("key Escape");
 		Assert.True(Application.hasQuit);
