@@ -39,12 +39,6 @@ public class Boost : MonoBehaviour {
 	void Update (){
 		
 		boostValueText.text = ((int)boostValue).ToString();
-		// These values are set every frame, so a release below only zeroes the speed for the rest
-		// of this frame.
-		CarController.maxSpeed = 25f;
-		CarController.maxTorque = 50f;
-		trailL.active = true;
-		trailR.active = true;
 		
 		// Boost needs two fingers: touch 1 must be on the button and touch 0 is the other finger.
 		if (Input.touchCount > 1) {
@@ -58,7 +52,7 @@ public class Boost : MonoBehaviour {
 				boostButton1.active = false;
 				
 				CarController.maxTorque = 15f;
-				CarController.maxSpeed = 0f;
+				CarController.maxSpeed = 5f;
 				trailL.active = false;
 				trailR.active = false;
 				audioSpeedBoost.audio.Stop();
@@ -70,6 +64,10 @@ public class Boost : MonoBehaviour {
 				if (touch.phase == TouchPhase.Began) {
 					
 					boostButton1.active = true;
+					CarController.maxSpeed = 25f;
+					CarController.maxTorque = 50f;
+					trailL.active = true;
+					trailR.active = true;
 					// The sound starts once per press and is re-armed by a release.
 					if(boostOnce)
 					{
@@ -84,7 +82,7 @@ public class Boost : MonoBehaviour {
 					boostButton1.active = false;
 					
 					CarController.maxTorque = 15f;
-					CarController.maxSpeed = 0f;
+					CarController.maxSpeed = 5f;
 					trailL.active = false;
 					trailR.active = false;
 					audioSpeedBoost.audio.Stop();

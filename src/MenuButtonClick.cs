@@ -25,6 +25,7 @@ public class MenuButtonClick : MonoBehaviour
 	public void OnAdvertisementFinished()
     {
 		Boost.boostValue += 50;
+		PlayerPrefs.SetInt("BoostValue", (int)Boost.boostValue);
     }
 	
 	public void OnAdvertisementSkipped()

@@ -137,6 +137,9 @@ public class GameTests
 		Advertisement.result = ShowResult.Skipped;
 		play("click WatchAdButton");
 		Assert.Equal("50", text("scoreCount"));
+		// The reward is saved, so the menu reloads it.
+		play("click LevelsButton", "click MenuButton", "wait 0.1");
+		Assert.Equal("50", text("scoreCount"));
 	}
 
 	[Fact]
@@ -202,26 +205,31 @@ public class GameTests
 		race(1);
 		AudioSource sound = find("audioSpeedBoost").audio;
 		Assert.Equal("7", text("boostValueText"));
-		Assert.Equal(25, CarController.maxSpeed);
-		Assert.Equal(50, CarController.maxTorque);
+		Assert.Equal(5, CarController.maxSpeed);
 		Assert.Null(find("boostButton1"));
 		play("touch 400,240,Stationary 750,50,Began");
 		Assert.NotNull(find("boostButton1"));
+		Assert.Equal(25, CarController.maxSpeed);
+		Assert.Equal(50, CarController.maxTorque);
 		Assert.True(sound.isPlaying);
 		sound.Stop();
 		play("touch 400,240,Stationary 750,50,Began");
 		Assert.False(sound.isPlaying);
 		play("touch 400,240,Stationary 750,50,Ended");
 		Assert.Null(find("boostButton1"));
-		Assert.Equal(0, CarController.maxSpeed);
+		Assert.Equal(5, CarController.maxSpeed);
 		Assert.Null(find("trailL"));
 		Assert.Null(find("trailR"));
-		play("wait 0.1", "touch 400,240,Stationary 750,50,Began");
+		// Boost lasts only while the button is held.
+		play("wait 0.1");
+		Assert.Equal(5, CarController.maxSpeed);
+		Assert.Null(find("trailL"));
+		play("touch 400,240,Stationary 750,50,Began");
 		Assert.Equal(25, CarController.maxSpeed);
 		Assert.NotNull(find("trailL"));
 		Assert.True(sound.isPlaying);
 		play("touch 400,240,Ended 750,50,Stationary");
-		Assert.Equal(0, CarController.maxSpeed);
+		Assert.Equal(5, CarController.maxSpeed);
 		Assert.False(sound.isPlaying);
 	}
 
