@@ -334,7 +334,7 @@ public class GameTests
 		Assert.Equal(0.75f, showroom.orthographicSize);
 	}
 
-	// The rules the jobs rest on.
+	// The rules that these rest on.
 
 	[Fact]
 	public void LockedLevelIsBoughtOnlyWhenTheBalanceCoversItsPrice()
